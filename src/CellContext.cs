@@ -253,6 +253,7 @@ public class CellContext : Context
         CellResources.Remove(resourceId);
         CellResource cr = cell.CellResources.Find(r => r.ResourceId.Equals(resourceId));
         cell.CellResources.Remove(cr);
+        crContext.Resource.RemoveSource(cr);
         NotifySubscribers();
     }
 

@@ -1,0 +1,4 @@
+public class AuthorsElement
+{
+	public string Name;
+}

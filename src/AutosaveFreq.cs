@@ -1,0 +1,7 @@
+public enum AutosaveFreq
+{
+	Never,
+	EveryTurn,
+	EveryFiveTurns,
+	EveryTenTurns
+}

@@ -1,0 +1,5 @@
+public class CalendarTurn
+{
+	public int Turn;
+	public int Year;
+}

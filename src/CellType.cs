@@ -1,0 +1,4 @@
+public class CellType
+{
+	public string ID;
+}

@@ -1,0 +1,4 @@
+public class Cult
+{
+	public string ID;
+}

@@ -1,0 +1,4 @@
+public class Direction
+{
+	public string ID;
+}

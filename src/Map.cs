@@ -1,0 +1,6 @@
+using System.Collections.Generic;
+
+public class Map
+{
+	public List<Cell> Cells;
+}

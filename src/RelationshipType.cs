@@ -1,0 +1,6 @@
+public enum RelationshipType
+{
+	Neutral,
+	Friendly,
+	Hostile
+}

@@ -1,0 +1,9 @@
+using System;
+
+public class Resource
+{
+	public string ID;
+	public float Amount;
+	public bool IsUnlocked;
+	public Guid ModelID = Guid.NewGuid();
+}

@@ -1,0 +1,6 @@
+public class STConfig
+{
+	public string ID;
+	public string Description;
+	public int OrderId;
+}

@@ -1,0 +1,9 @@
+using System;
+
+public class Source
+{
+	public Guid ModelID = Guid.NewGuid();
+	public float Production;
+	public float Consumption;
+	public bool Locked;
+}

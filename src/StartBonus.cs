@@ -1,0 +1,4 @@
+public class StartBonus
+{
+	public string ID;
+}

@@ -1,0 +1,5 @@
+public class Tech
+{
+	public string ID;
+	public bool Explored;
+}

@@ -1,0 +1,4 @@
+public class TribeCult
+{
+	public string ID;
+}

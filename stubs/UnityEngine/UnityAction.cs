@@ -1,0 +1,5 @@
+// Stands in for the Unity engine's UnityAction.
+namespace UnityEngine.Events
+{
+	public delegate void UnityAction();
+}
