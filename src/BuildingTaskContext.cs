@@ -12,7 +12,7 @@ public class BuildingTaskContext : Context
     {
         buildingTask = bTask;
         this.Source = new SourceContext(bTask.source);
-        Building.AddDependecy(this);
+        Building.AddDependency(this);
     }
 
     public override System.Guid ModelID()

@@ -41,7 +41,7 @@ public class CellContext : Context
         {
             CellResourceContext crContext = new CellResourceContext(cr, this);
             CellResources.Add(cr.ResourceId, crContext);
-            crContext.AddDependecy(this);
+            crContext.AddDependency(this);
         }
 
         liveCells.Add(_cell, this);
@@ -241,7 +241,7 @@ public class CellContext : Context
 		cell.CellResources.Add(cr);
         CellResourceContext crContext = new CellResourceContext(cr, this);
         CellResources.Add(resourceId, crContext);
-        crContext.AddDependecy(this);
+        crContext.AddDependency(this);
         NotifySubscribers();
     }
 
@@ -423,9 +423,9 @@ public class CellContext : Context
         NotifySubscribers();
     }
 
-    public override void OnDependencyChanded()
+    public override void OnDependencyChanged()
     {
-        base.OnDependencyChanded();
+        base.OnDependencyChanged();
         NotifySubscribers();
     }
 

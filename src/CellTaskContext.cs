@@ -18,7 +18,7 @@ public class CellTaskContext : Context
 			Sources.Add(resourceId, s);
 			ResourceContext.ContextForResource(resourceId).AddSource(task, s);
 		}
-		AddDependecy(cell);
+		AddDependency(cell);
 	}
 
 	public override Guid ModelID()

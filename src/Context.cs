@@ -2,14 +2,14 @@ using System;
 using System.Collections.Generic;
 
 /// <summary>
-/// Base of every context. A context added with AddDependecy is told through OnDependencyChanded
+/// Base of every context. A context added with AddDependency is told through OnDependencyChanged
 /// each time this one calls NotifySubscribers.
 /// </summary>
 public abstract class Context
 {
 	private List<Context> dependencies = new List<Context>();
 
-	public void AddDependecy(Context c)
+	public void AddDependency(Context c)
 	{
 		dependencies.Add(c);
 	}
@@ -17,10 +17,10 @@ public abstract class Context
 	public void NotifySubscribers()
 	{
 		foreach (Context c in dependencies)
-			c.OnDependencyChanded();
+			c.OnDependencyChanged();
 	}
 
-	public virtual void OnDependencyChanded()
+	public virtual void OnDependencyChanged()
 	{
 	}
 
