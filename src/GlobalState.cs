@@ -163,7 +163,7 @@ public class GlobalState
 
 	// Ignore post processing effects
 	private const string OPTIMIZE_GRAPHICS = "optimizeGraphics";
-	public bool UseGrapicOptimization
+	public bool UseGraphicOptimization
 	{
 		get 
 		{

@@ -47,7 +47,7 @@ public class ConfigTests
 		state.TutorialPassed = true;
 		state.FirstRun = true;
 		state.WasEverRated = true;
-		state.UseGrapicOptimization = true;
+		state.UseGraphicOptimization = true;
 		state.LastUsername = "ra";
 		state.SelectedLanguageCode = "en";
 		state.LastRatedVersion = "0.1";
@@ -55,7 +55,7 @@ public class ConfigTests
 		state.MusicVolume = 0.5f;
 		state.AutosaveFrequency = AutosaveFreq.EveryTurn;
 		state.SetStat("wins", 4);
-		Assert.True(state.TutorialPassed && state.FirstRun && state.WasEverRated && state.UseGrapicOptimization);
+		Assert.True(state.TutorialPassed && state.FirstRun && state.WasEverRated && state.UseGraphicOptimization);
 		Assert.Equal("ra", state.LastUsername);
 		Assert.Equal("en", state.SelectedLanguageCode);
 		Assert.Equal("0.1", state.LastRatedVersion);
