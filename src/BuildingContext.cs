@@ -189,8 +189,7 @@ public class BuildingContext : Context, IComparable<BuildingContext>
         get { 
             // True only when the current level is the last one and it is built. Built earlier
             // levels alone do not count.
-            bool isLastBuilded = this.Builded;
-            return (this.CurrentLevel == (_building.Levels.Count -1)) && isLastBuilded == true; 
+            return this.Builded && this.CurrentLevel == _building.Levels.Count - 1;
         } 
     }
 

@@ -336,7 +336,6 @@ public class CellContext : Context
     }
 
     private int UpdateTaskProductivity() {
-        int contextProductivity;
         this.CurrentCellTask.UpdateProductivity(this.WorkersCount);
         bool locked = false;
         foreach (SourceContext s in this.CurrentCellTask.Sources.Values)
@@ -354,8 +353,7 @@ public class CellContext : Context
                 s.Locked = true;
             }
         }
-        contextProductivity = locked ? 0 : this.WorkersCount;
-        return contextProductivity;
+        return locked ? 0 : this.WorkersCount;
     }
     
     private void FinishTask()
