@@ -103,9 +103,9 @@ public class GlobalState
 	{
 		get 
 		{
-			// An unset key reads as 3 cast to AutosaveFreq. The enum is stored as its integer, so
+			// An unset key reads as EveryTenTurns. The enum is stored as its integer, so
 			// renumbering AutosaveFreq changes what saved values mean.
-			return (AutosaveFreq)getInt(AUTOSAVE_FREQUENCY, 3); 
+			return (AutosaveFreq)getInt(AUTOSAVE_FREQUENCY, (int)AutosaveFreq.EveryTenTurns); 
 		}
 		set
 		{

@@ -39,7 +39,7 @@ public class ConfigTests
 		GlobalState state = GlobalState.Instance;
 		Assert.Equal(1.0f, state.SoundsVolume);
 		Assert.Equal(1.0f, state.MusicVolume);
-		Assert.Equal((AutosaveFreq)3, state.AutosaveFrequency);
+		Assert.Equal(AutosaveFreq.EveryTenTurns, state.AutosaveFrequency);
 		Assert.Equal(0, state.GetStat("wins"));
 		Assert.Equal(string.Empty, state.LastUsername);
 		Assert.False(state.TutorialPassed);
